@@ -1,0 +1,12 @@
+using UnityEngine;
+using UnityEngine.Events;
+
+public enum Player
+{
+	One, Two
+}
+
+public enum CharactherFsm
+{
+	None, Jumped
+}
