@@ -4,8 +4,11 @@ using static Scene;
 Load();
 tiles[0].Jump(1, 1);
 tiles[1].Jump(-1, 0.5f);
-for (int frame = 0; frame < 10; frame++, Engine.Step())
+for (int frame = 0; frame < 10; frame++)
+{
 	Console.WriteLine($"frame {frame}: tiles y {string.Join(" ", tiles.Select(t => t.transform.position.y))}, player velocity {player.velocity.x}, invincible {control.invincible}");
+	Engine.Step();
+}
 
 public static class Scene
 {
