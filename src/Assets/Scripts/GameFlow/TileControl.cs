@@ -42,7 +42,7 @@ public class TileControl : MonoBehaviour
     {
         this.jumpDuration = jumpDuration;
         this.jumpCurve = jumpCurve;
-        transform.localPosition = new Vector3(initPos.x, initPos.y, initPos.z);
+        transform.localPosition = initPos;
     }
 
     public int GetID()
